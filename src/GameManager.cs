@@ -191,7 +191,7 @@ public class GameManager : MonoBehaviour {
 			killLabel.text = "Kills : " + DamageManager.kills+"/"+9;
 		}
 		if (PlayerPrefs.GetInt("level")==9) {
-			killLabel.text = "Kills : " + DamageManager.kills+" /"+10;
+			killLabel.text = "Kills : " + DamageManager.kills+"/"+10;
 		}
 		if (PlayerPrefs.GetInt("level")==10) {
 			killLabel.text = "Kills : " + DamageManager.kills+"/"+11;
@@ -266,7 +266,6 @@ public class GameManager : MonoBehaviour {
 	
 		Pausepnl.SetActive(true);
 		AudioListener.pause = true;
-		// resume does not reactivate gameplay, so it stays hidden after resuming.
 		gameplay.SetActive (false);
 		if (admobInter != null) {
 			admobInter.showInterstitial ();
@@ -290,7 +289,7 @@ public class GameManager : MonoBehaviour {
 	
 		Pausepnl.SetActive(false);
 		AudioListener.pause = false;
-
+		gameplay.SetActive (true);
 	}
 
 	void gameovercal()
@@ -368,6 +367,7 @@ public class GameManager : MonoBehaviour {
 	{
 		
 		Application.LoadLevel ("MainMenu");
+		Time.timeScale = 1;
 	}
 
 	public void nextbtn()

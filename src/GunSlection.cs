@@ -139,6 +139,9 @@ public class GunSlection : MonoBehaviour {
 	{
 		loadingPanel.SetActive (true);
 		PlayerPrefs.SetInt("FirstTimeRun",1);
+		if (PlayerPrefs.GetInt ("level") == 0) {
+			PlayerPrefs.SetInt ("level", 1);
+		}
 		Application.LoadLevelAsync ("GamePlay1");
 	}
 	

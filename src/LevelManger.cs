@@ -67,8 +67,6 @@ public class LevelManger : MonoBehaviour
 		
 		if (assignlevel == 1)
 		{
-			// With no saved "level" the key reads 0, no branch matches, and GetPlayerClone stays
-			// unset. The FirstTimeRun block and StratFirst then have no player clone to use.
 			GetPlayerClone = Instantiate(player,
 				PlayerEnviromentPostion1[PlayerPositonAssigenEnviroment].transform.position, Quaternion.identity);
 			
