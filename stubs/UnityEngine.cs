@@ -41,7 +41,7 @@ namespace UnityEngine
 			foreach (var component in original.components)
 				if (!(component is Transform))
 					copy.Add(component.Copy());
-			foreach (var child in original.transform.children.ToArray())
+			foreach (var child in original.transform.children)
 				Copy(child.gameObject, copy.transform);
 			return copy;
 		}
@@ -54,7 +54,7 @@ namespace UnityEngine
 				SceneManager.objects.Remove(go);
 				foreach (var component in go.components)
 					component.destroyed = true;
-				foreach (var child in go.transform.children.ToArray())
+				foreach (var child in go.transform.children)
 					Destroy(child.gameObject);
 			}
 		}
@@ -95,7 +95,7 @@ namespace UnityEngine
 		/// <summary>Calls the named method, private ones too, on every script of this object.</summary>
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
-			foreach (var receiver in components.OfType<MonoBehaviour>().ToArray())
+			foreach (var receiver in components.OfType<MonoBehaviour>())
 				receiver.Call(methodName);
 		}
 
