@@ -368,6 +368,7 @@ public class GameManager : MonoBehaviour {
 		
 		Application.LoadLevel ("MainMenu");
 		Time.timeScale = 1;
+		AudioListener.pause = false;
 	}
 
 	public void nextbtn()

@@ -182,7 +182,7 @@ public class GameTests
 	{
 		Play(1);
 		var screen = Do("pause", "mainmenu");
-		Assert.Contains("== MainMenu | time scale 1", screen);
+		Assert.Contains("== MainMenu | time scale 1 | audio on", screen);
 		screen = Do("GunNext", "ShowLockPanel", "wait 0.5");
 		Assert.Contains("HideLockPanel", List(screen, "buttons"));
 	}
