@@ -697,7 +697,7 @@ public class LevelManger : MonoBehaviour
 				clonelevel[1] = Instantiate(Dania[DainaAssigen], DainaEnviromentPostion2[1].transform.position,
 					Quaternion.identity);
 				AfterAssigen++;
-				// Setting this flag to 5 is what opens the branch at 675. That branch then sets it
+				// Setting this flag to 5 is what opens the last branch. That branch then sets it
 				// to -1, so neither one runs again.
 				AfterAssigenConfirm3 = 5;
 
@@ -711,7 +711,7 @@ public class LevelManger : MonoBehaviour
 				AfterAssigenConfirm4 = 5;
 			}
 
-			// Slot 1 is only filled at 660, so this branch waits until that spawn has been killed.
+			// Slot 1 is only filled above, so this branch waits until that spawn has been killed.
 			if (clonelevel[1] == null && PlayerRotationobj.y < 300f && AfterAssigenConfirm3== 5)
 			{
 				clonelevel[8] = Instantiate(Dania[DainaAssigen], DainaEnviromentPostion2[8].transform.position,
