@@ -35,7 +35,7 @@ public class GameManager : MonoBehaviour {
 	/// Gate so the interstitial is shown at most once per scene load on game over or completion; it
 	/// only flips once an ad object was found.
 	/// </summary>
-	private int a=1;
+	private int adGate=1;
 	public AdmobVNTIS_Interstitial admobInter;
 
 
@@ -254,7 +254,7 @@ public class GameManager : MonoBehaviour {
 
 
 	/// <summary>
-	/// Unlike gameovercal, shows an ad on every pause, not gated by a.
+	/// Unlike gameovercal, shows an ad on every pause, not gated by adGate.
 	/// </summary>
 	public void pause()
 	{
@@ -302,10 +302,10 @@ public class GameManager : MonoBehaviour {
 		camScript.enabled = false;
 	
 		gameoverpnl.SetActive (true);
-		if (a == 1) {
+		if (adGate == 1) {
 			if (admobInter != null) {
 				admobInter.showInterstitial ();
-				a = 2;
+				adGate = 2;
 			}
 		}
 	}
@@ -324,10 +324,10 @@ public class GameManager : MonoBehaviour {
 		
 			lvelcmpltepnl.SetActive (true);
 			Time.timeScale = 0;
-			if (a == 1) {
+			if (adGate == 1) {
 				if (admobInter != null) {
 					admobInter.showInterstitial ();
-					a = 2;
+					adGate = 2;
 				}
 			}
 		} else {
@@ -339,10 +339,10 @@ public class GameManager : MonoBehaviour {
 		
 			gameCompletedpanel.SetActive (true);
 			Time.timeScale = 0;
-			if (a == 1) {
+			if (adGate == 1) {
 				if (admobInter != null) {
 					admobInter.showInterstitial ();
-					a = 2;
+					adGate = 2;
 				}
 			}
 		}
